@@ -1,0 +1,414 @@
+using UnityEngine;
+
+/// <summary>
+/// Runs the enemy waves. Each checkpoint copies its own array into the eight shared slots, and
+/// waypoint.isNextPointActive advances to the next wave.
+/// </summary>
+[System.Serializable]
+public class CharacterEnemyAI : MonoBehaviour {
+    public GUISkin skins;
+    /// <summary>
+    /// Static because the isEnemyActive initializer uses it, and C# field initializers cannot read
+    /// instance fields.
+    /// </summary>
+    [System.NonSerialized]
+    private static int NUMBER_OF_CHECKPOINTS = 11;
+    /// <summary>
+    /// Slots 0–2 start at once and EnemyActive raises this limit. With a 7 s delay and a 6 s
+    /// repeat, slot 3 appears at 7 s, slot 4 at 13 s, and slot 7 at 31 s.
+    /// </summary>
+    private int nextEnemyActive = 4;
+    private int NUMBER_OF_CHARACTER_ENEMY = 8;
+    private bool[] isEnemyActive = new bool[NUMBER_OF_CHECKPOINTS];
+    [System.NonSerialized]
+    public static bool isCheckPointsClear;
+    public bool islevel;
+    public PlayerRotation SPlayerRotation;
+    [System.NonSerialized]
+    public static bool isdie;
+    public GameObject[] miniTankArray;
+    public GameObject[] firstWaypointEnemyArray;
+    private float SW = Screen.width;
+    private float SH = Screen.height;
+    public GameObject[] secondWaypointEnemyArray;
+    public GameObject[] thirdWaypointEnemyArray;
+    public GameObject[] forthWaypointEnemyArray;
+    public GameObject[] fifthWaypointEnemyArray;
+    public GameObject[] sixthWaypointEnemyArray;
+    public Texture clear;
+    /// <summary>
+    /// Length must equal NUMBER_OF_CHARACTER_ENEMY. Every waypoint array needs at least eight
+    /// entries, or the copy loops throw.
+    /// </summary>
+    private GameObject[] enemyWaypoints = new GameObject[8];
+    public GameObject SparkPrefab;
+    public PlayerProperties playerObject;
+    private Texture texPlayerBlood;
+    private int animationPlayTimeCount;
+    private int animationStopTime = 4;
+    private bool isAnimationStop;
+    public RaycastHit hit;
+    public string animationName;
+    private int tankActiveIndex;
+
+    public virtual void OnGUI() {
+    
+        bool isPlayGamePause = true;
+        // Shown only while islevel is set and the static isCheckPointsClear is false. Skin styles
+        // 6–8 must exist.
+        if (islevel == isPlayGamePause && !isCheckPointsClear) {
+            GUI.DrawTexture(new Rect(Screen.width*0.2f, Screen.height*0.1f, Screen.width*0.6f, Screen.height*0.74f), clear);
+            if (GUI.Button(new Rect(SW*0.42f, SH*0.2f, Screen.width*0.15f, Screen.height*0.2f), string.Empty, skins.customStyles[6])) {
+                Application.LoadLevel(Application.loadedLevel);
+                islevel = false;
+                print("ok");
+            }
+            if (GUI.Button(new Rect(SW*0.42f, SH*0.4f, Screen.width*0.15f, Screen.height*0.2f), string.Empty, skins.customStyles[7])) {
+                Application.LoadLevel(0);
+                islevel = false;
+            }
+            if (GUI.Button(new Rect(SW*0.42f, SH*0.6f, Screen.width*0.15f, Screen.height*0.2f), string.Empty, skins.customStyles[8])) {
+                islevel = false;
+                Application.LoadLevel(3);
+                PlayerPrefs.SetString("level1cleared", "true");
+                PlayerPrefs.Save();
+            }
+        }
+    }
+
+    public virtual void Start() {
+        // Find returns a single match, so this removes only one leftover spark clone.
+        if (GameObject.Find("Sparks(Clone)"))
+            Object.Destroy(GameObject.Find("Sparks(Clone)"));
+        for (int num = 0; num < NUMBER_OF_CHECKPOINTS; num++)
+            isEnemyActive[num] = false;
+    }
+
+    public virtual void Update() {
+        // Time.time counts from application start, not from scene load, so after a reload these
+        // delays have already passed.
+        if (!isEnemyActive[0] && !(Time.time <= 2))
+            OnFirstPointsEnemyActive();
+        // Each wave method clears the flag, so later checks in this frame see it false and one
+        // signal starts at most one wave.
+        if (waypoint.isNextPointActive && !isEnemyActive[1] && !(Time.time <= 4))
+            OnSecondPointsEnemyActive();
+        if (waypoint.isNextPointActive && !isEnemyActive[2]) {
+            OnMiniTankActiveIndex(0);
+            OnThirdPointsEnemyActive();
+        }
+        if (waypoint.isNextPointActive && !isEnemyActive[3]) {
+            OnMiniTankActiveIndex(1);
+            OnForthPointsEnemyActive();
+        }
+        if (waypoint.isNextPointActive && !isEnemyActive[4]) {
+            OnMiniTankActiveIndex(2);
+            OnFifthPointsEnemyActive();
+        }
+        // This check does not clear the flag, so islevel is set again every frame while the flag
+        // stays on.
+        if (waypoint.isNextPointActive && !isEnemyActive[5]) 
+            islevel = true;
+        OnFireEnemy();
+        // Every enemy needs children named Sparks, Flame and EnemyAudio, or Find returns null and
+        // this throws.
+        if (PlayerRotation.isPause) {
+            for (int num2 = 0; num2 < NUMBER_OF_CHARACTER_ENEMY; num2++)
+                if (enemyWaypoints[num2] != null) {
+                    enemyWaypoints[num2].animation.Play("Default");
+                    Transform transform = enemyWaypoints[num2].transform.Find("Sparks");
+                    Transform transform2 = enemyWaypoints[num2].transform.Find("Flame");
+                    transform.gameObject.SetActive(false);
+                    transform2.gameObject.SetActive(false);
+                    Transform transform3 = enemyWaypoints[num2].transform.Find("EnemyAudio");
+                    transform3.gameObject.SetActive(false);
+                }
+        }
+    }
+
+    public virtual void EnemyActive() {
+        if (!PlayerRotation.isPause) {
+            // Checked before the loop, so the call that cancels still activates up to slot 7.
+            if (nextEnemyActive >= 8)
+                CancelInvoke("EnemyActive");
+            for (int num = 0; num < nextEnemyActive; num++) {
+                if (enemyWaypoints[num] == null) {
+                    continue;
+                }
+                if (enemyWaypoints[num].gameObject.activeSelf) {
+                    continue;
+                }
+                enemyWaypoints[num].SetActive(true);
+                enemyWaypoints[num].animation.Play("Fire");
+            }
+            nextEnemyActive++;
+        }
+    }
+
+    public virtual void OnFireEnemy() {
+        if (!PlayerRotation.isPause) {
+            Vector3 dir = default(Vector3);
+            for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++) {
+                if (enemyWaypoints[num] == null) {
+                    continue;
+                }
+                if (!enemyWaypoints[num].activeSelf) {
+                    continue;
+                }
+                dir = Camera.main.transform.position - enemyWaypoints[num].transform.position;
+                // The origin is lifted one unit but the direction is not recomputed, so the ray
+                // runs parallel to the enemy-to-camera line.
+                if (Physics.Raycast(enemyWaypoints[num].transform.position + new Vector3(0, 1, 0), dir, out hit)) {
+                    Debug.DrawLine(enemyWaypoints[num].transform.position, hit.point, Color.red);
+                    if (hit.collider.tag == "Player") {
+                        // Applied per frame for each enemy in sight. One enemy at 60 fps removes 3
+                        // health a second.
+                        playerObject.playerHealth = playerObject.playerHealth - 0.05f;
+                        if (!(playerObject.playerHealth > 0)) 
+                            hit.collider.gameObject.SetActive(false);
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void StartEffects() {
+        int num = Random.Range(0, 8);
+        CancelInvoke("spark");
+        if (!PlayerRotation.isPause) {
+            for (int num2 = 0; num2 < NUMBER_OF_CHARACTER_ENEMY; num2++)
+                if (enemyWaypoints[num2] != null && num == num2) {
+                    if (num2 % 2 == 0) {
+                        Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
+                        transform.gameObject.SetActive(true);
+                    }
+                    int num3 = Random.Range(0, 2);
+                    if (!enemyWaypoints[num2].animation.IsPlaying("Running")) 
+                        if (num3 == 1) {
+                            animationName = "Default";
+                            enemyWaypoints[num2].animation.Play(animationName);
+                            Transform transform2 = enemyWaypoints[num].transform.Find("Sparks");
+                            Transform transform3 = enemyWaypoints[num].transform.Find("Flame");
+                            transform2.gameObject.SetActive(false);
+                            transform3.gameObject.SetActive(false);
+                        } else {
+                            animationName = "Fire";
+                            Transform transform4 = enemyWaypoints[num].transform.Find("Sparks");
+                            Transform transform5 = enemyWaypoints[num].transform.Find("Flame");
+                            transform4.gameObject.SetActive(true);
+                            transform5.gameObject.SetActive(true);
+                            enemyWaypoints[num2].animation.Play(animationName);
+                        }
+                }
+            // StartEffects repeats every 0.3 s and cancels spark first. Spark therefore fires
+            // once, 0.1 s after each call, and its 0.5 s repeat never arrives.
+            InvokeRepeating("spark", 0.1f, 0.5f);
+        }
+    }
+
+    public virtual void spark() {
+        int num = Random.Range(0, 8);
+        if (!PlayerRotation.isPause) {
+            // The body acts on the randomly chosen enemy each pass, so it spawns one spark per
+            // active slot. Five active enemies give five sparks from one Flame.
+            for (int num2 = 0; num2 < NUMBER_OF_CHARACTER_ENEMY; num2++) {
+                if (enemyWaypoints[num2] == null) {
+                    continue;
+                }
+                if (!enemyWaypoints[num2].activeSelf) {
+                    continue;
+                }
+                if (enemyWaypoints[num] == null) {
+                    continue;
+                }
+                if (!enemyWaypoints[num].activeSelf) {
+                    continue;
+                }
+                // A chosen enemy playing either dying animation gets no spark.
+                if (enemyWaypoints[num].animation.IsPlaying("Dayingonbelt")) {
+                    continue;
+                }
+                if (enemyWaypoints[num].animation.IsPlaying("Dayingonback")) {
+                    continue;
+                }
+                enemyWaypoints[num].animation.Play("Fire");
+                Transform transform = enemyWaypoints[num].transform.Find("Sparks");
+                Transform transform2 = enemyWaypoints[num].gameObject.transform.Find("Flame");
+                Vector3 velocity = (transform.gameObject.transform.position - SPlayerRotation.enemyFirePos.gameObject.transform.position).normalized;
+                GameObject sparkObject = (GameObject)Object.Instantiate(SparkPrefab, transform2.gameObject.transform.position, transform2.gameObject.transform.rotation);
+                Transform transform3 = enemyWaypoints[num].transform.Find("EnemyAudio");
+                transform3.gameObject.SetActive(true);
+                transform2.gameObject.SetActive(true);
+                // Aimed toward enemyFirePos at speed 60 and destroyed after 0.7 s, about 42 units
+                // of travel. The prefab needs a Rigidbody.
+                sparkObject.rigidbody.velocity = -velocity * 60;
+                Object.Destroy(sparkObject, 0.7f);
+            }
+        }
+    }
+
+    public virtual void StopEffects() {
+        if (!PlayerRotation.isPause) {
+            for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
+                if (enemyWaypoints[num] != null) {
+                    Transform transform = enemyWaypoints[num].transform.Find("Sparks");
+                    Transform transform2 = enemyWaypoints[num].transform.Find("Flame");
+                    transform2.gameObject.SetActive(false);
+                    transform.gameObject.SetActive(false);
+                    Transform transform3 = enemyWaypoints[num].transform.Find("EnemyAudio");
+                    transform3.gameObject.SetActive(false);
+                    CancelInvoke("spark");
+                }
+        }
+    }
+
+    /// <summary>
+    /// A wave counts as cleared only when all eight slots are null, meaning destroyed rather than
+    /// deactivated, and no object named MiniTank remains.
+    /// </summary>
+    public virtual void AllEnemyDestroy() {
+        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
+            if (enemyWaypoints[num] != null)
+                return;
+        if (GameObject.Find("MiniTank") == null) {
+            isCheckPointsClear = true;
+            ResetAll();
+        }
+    }
+
+    public virtual void OnFirstPointsEnemyActive() {
+        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
+            enemyWaypoints[num] = firstWaypointEnemyArray[num];
+        // Audio starts off. StartEffects and spark switch it on later.
+        for (int num = 0; num < 3; num++) {
+            enemyWaypoints[num].SetActive(true);
+            Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
+            transform.gameObject.SetActive(false);
+            enemyWaypoints[num].animation.Play("Fire");
+        }
+        isEnemyActive[0] = true;
+        // EnemyActive starts at 7 s and repeats every 6 s. Effects start at 1 s and repeat every
+        // 0.3 s, with a stop every 2 s. The clear check runs at once, then every second. ResetAll
+        // cancels all of these.
+        InvokeRepeating("EnemyActive", 7, 6);
+        InvokeRepeating("StartEffects", 1, 0.3f);
+        InvokeRepeating("StopEffects", 2, 2);
+        InvokeRepeating("AllEnemyDestroy", 0, 1);
+    }
+
+    public virtual void OnSecondPointsEnemyActive() {
+        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
+            enemyWaypoints[num] = secondWaypointEnemyArray[num];
+        for (int num = 0; num < 3; num++) {
+            enemyWaypoints[num].SetActive(true);
+            Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
+            transform.gameObject.SetActive(false);
+            enemyWaypoints[num].animation.Play("Fire");
+        }
+        isEnemyActive[1] = true;
+        waypoint.isNextPointActive = false;
+        InvokeRepeating("EnemyActive", 7, 6);
+        InvokeRepeating("StartEffects", 1, 0.3f);
+        InvokeRepeating("StopEffects", 2, 2);
+        InvokeRepeating("AllEnemyDestroy", 0, 1);
+    }
+
+    public virtual void OnThirdPointsEnemyActive() {
+        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
+            enemyWaypoints[num] = thirdWaypointEnemyArray[num];
+        for (int num = 0; num < 3; num++) {
+            enemyWaypoints[num].SetActive(true);
+            Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
+            transform.gameObject.SetActive(false);
+            enemyWaypoints[num].animation.Play("Fire");
+        }
+        isEnemyActive[2] = true;
+        waypoint.isNextPointActive = false;
+        InvokeRepeating("EnemyActive", 7, 6);
+        InvokeRepeating("StartEffects", 1, 0.3f);
+        InvokeRepeating("StopEffects", 2, 2);
+        InvokeRepeating("AllEnemyDestroy", 0, 1);
+    }
+
+    public virtual void OnForthPointsEnemyActive() {
+        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
+            enemyWaypoints[num] = forthWaypointEnemyArray[num];
+        for (int num = 0; num < 3; num++) {
+            enemyWaypoints[num].SetActive(true);
+            Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
+            transform.gameObject.SetActive(false);
+            enemyWaypoints[num].animation.Play("Fire");
+        }
+        isEnemyActive[3] = true;
+        waypoint.isNextPointActive = false;
+        InvokeRepeating("EnemyActive", 7, 6);
+        InvokeRepeating("StartEffects", 1, 0.3f);
+        InvokeRepeating("StopEffects", 2, 2);
+        InvokeRepeating("AllEnemyDestroy", 0, 1);
+    }
+
+    public virtual void OnFifthPointsEnemyActive() {
+        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
+            enemyWaypoints[num] = fifthWaypointEnemyArray[num];
+        for (int num = 0; num < 3; num++) {
+            enemyWaypoints[num].SetActive(true);
+            Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
+            transform.gameObject.SetActive(false);
+            enemyWaypoints[num].animation.Play("Fire");
+        }
+        isEnemyActive[4] = true;
+        waypoint.isNextPointActive = false;
+        InvokeRepeating("EnemyActive", 7, 6);
+        InvokeRepeating("StartEffects", 1, 0.3f);
+        InvokeRepeating("StopEffects", 2, 2);
+        InvokeRepeating("AllEnemyDestroy", 0, 1);
+    }
+
+    public virtual void OnSixthPointsEnemyActive() {
+        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
+            enemyWaypoints[num] = sixthWaypointEnemyArray[num];
+        for (int num = 0; num < 3; num++) {
+            enemyWaypoints[num].SetActive(true);
+            Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
+            transform.gameObject.SetActive(false);
+            enemyWaypoints[num].animation.Play("Fire");
+        }
+        isEnemyActive[5] = true;
+        waypoint.isNextPointActive = false;
+        InvokeRepeating("EnemyActive", 8, 6);
+        InvokeRepeating("StartEffects", 1, 0.3f);
+        InvokeRepeating("StopEffects", 2, 2);
+        InvokeRepeating("AllEnemyDestroy", 0, 1);
+    }
+
+    /// <summary>
+    /// The loop only bounds-checks the index, so one outside miniTankArray does nothing. A second
+    /// call within 3 s overwrites tankActiveIndex, and both invokes then activate the later tank.
+    /// </summary>
+    public virtual void OnMiniTankActiveIndex(int miniTankActiveIndex) {
+        for (int num = 0; num < miniTankArray.Length; num++)
+            if (miniTankActiveIndex == num) {
+                tankActiveIndex = num;
+                Invoke("OnMiniTankActive", 3);
+                break;
+            }
+    }
+
+    public virtual void OnMiniTankActive() {
+        miniTankArray[tankActiveIndex].SetActive(true);
+    }
+
+    public virtual void ResetAll() {
+        // Restores the starting limit, so the next wave again reinforces from slot 3.
+        nextEnemyActive = 4;
+        CancelInvoke("EnemyActive");
+        CancelInvoke("StartEffects");
+        CancelInvoke("StopEffects");
+        CancelInvoke("AllEnemyDestroy");
+        CancelInvoke("spark");
+    }
+
+    public virtual void Main() {
+    }
+
+}
