@@ -164,8 +164,10 @@ public class CharacterEnemyAI : MonoBehaviour {
                         // Applied per frame for each enemy in sight. One enemy at 60 fps removes 3
                         // health a second.
                         playerObject.playerHealth = playerObject.playerHealth - 0.05f;
-                        if (!(playerObject.playerHealth > 0)) 
+                        if (!(playerObject.playerHealth > 0)) {
                             hit.collider.gameObject.SetActive(false);
+                            isdie = true;
+                        }
                     }
                 }
             }
@@ -228,7 +230,7 @@ public class CharacterEnemyAI : MonoBehaviour {
                 if (enemyWaypoints[num].animation.IsPlaying("Dayingonbelt")) {
                     continue;
                 }
-                if (enemyWaypoints[num].animation.IsPlaying("Dayingonback")) {
+                if (enemyWaypoints[num].animation.IsPlaying("Daying_on_back")) {
                     continue;
                 }
                 enemyWaypoints[num].animation.Play("Fire");

@@ -301,7 +301,7 @@ public class PlayerRotation:MonoBehaviour{
 		
 		if(!SPlayerProperties.GunMachine.animation.isPlaying && SelWeapon== WEAPON_GUN)
 		{
-			float tmpRot =  character.transform.position.y;
+			float tmpRot =  cameraVec.y;
 			Vector3 position = character.transform.position;
 			position.y = tmpRot; 
 			character.transform.position = position; 
@@ -710,6 +710,10 @@ public class PlayerRotation:MonoBehaviour{
 				{
 					GameObject woodEffect = (GameObject)Instantiate(prefebWood, hit.point, transform.rotation);
 					Destroy(woodEffect,0.75f);
+				}
+				else if(hit.collider.tag == "Heli")
+				{
+					heli11Hit();
 				}
 				else if(hit.collider.tag == "Terrain" || hit.collider.tag == "Untagged")
 				{
