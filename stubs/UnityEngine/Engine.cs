@@ -15,7 +15,6 @@ namespace UnityEngine {
             public IEnumerator routine;
             public float due, repeat;
             public int frame;
-            public bool cancelled;
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -105,7 +104,8 @@ namespace UnityEngine {
             foreach (Pending p in invokes.OrderBy(p => p.due).ToList()) {
                 if (p.owner.destroyed)
                     invokes.Remove(p);
-                if (p.cancelled || p.owner.destroyed || p.due > Time.time || !p.owner.isActiveAndEnabled)
+                // An invoke cancelled earlier in this pass is no longer listed.
+                if (!invokes.Contains(p) || p.due > Time.time || !p.owner.isActiveAndEnabled)
                     continue;
                 if (p.repeat < 0)
                     invokes.Remove(p);
@@ -141,7 +141,7 @@ namespace UnityEngine {
             }
         }
 
-        static List<MonoBehaviour> Behaviours() => objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+        static List<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         static void Each(string message) {
             foreach (MonoBehaviour b in Behaviours())
@@ -151,7 +151,7 @@ namespace UnityEngine {
 
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
-        static object Send(MonoBehaviour b, string name, params object[] args) {
+        static void Send(MonoBehaviour b, string name, params object[] args) {
             var key = (b.GetType(), name, args.Length);
             if (!methods.TryGetValue(key, out MethodInfo m))
                 methods[key] = m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -159,7 +159,6 @@ namespace UnityEngine {
             object result = m?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null);
             if (result is IEnumerator routine)
                 StartCoroutine(b, routine);
-            return result;
         }
 
         // Runs the routine up to its first yield at once, as Unity does.
@@ -175,10 +174,7 @@ namespace UnityEngine {
             invokes.Add(new Pending { owner = owner, method = method, due = Time.time + time, repeat = repeat });
 
         internal static void CancelInvoke(MonoBehaviour owner, string method) {
-            foreach (Pending p in invokes.FindAll(p => p.owner == owner && p.method == method)) {
-                p.cancelled = true;
-                invokes.Remove(p);
-            }
+            invokes.RemoveAll(p => p.owner == owner && p.method == method);
         }
 
         internal static void Destroy(Object obj, float t) {

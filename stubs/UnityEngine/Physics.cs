@@ -30,7 +30,7 @@ namespace UnityEngine {
             hitInfo = default;
             Vector3 d = direction.normalized;
             float nearest = float.MaxValue;
-            foreach (GameObject o in Engine.objects.ToArray()) {
+            foreach (GameObject o in Engine.objects) {
                 if (!o.activeInHierarchy)
                     continue;
                 foreach (Component c in o.components) {
