@@ -85,13 +85,12 @@ public class CharacterEnemyAI : MonoBehaviour {
     }
 
     public virtual void Update() {
-        // Time.time counts from application start, not from scene load, so after a reload these
-        // delays have already passed.
-        if (!isEnemyActive[0] && !(Time.time <= 2))
+        // The first two waves wait 2 and 4 s from the level's load.
+        if (!isEnemyActive[0] && !(Time.timeSinceLevelLoad <= 2))
             OnFirstPointsEnemyActive();
         // Each wave method clears the flag, so later checks in this frame see it false and one
         // signal starts at most one wave.
-        if (waypoint.isNextPointActive && !isEnemyActive[1] && !(Time.time <= 4))
+        if (waypoint.isNextPointActive && !isEnemyActive[1] && !(Time.timeSinceLevelLoad <= 4))
             OnSecondPointsEnemyActive();
         if (waypoint.isNextPointActive && !isEnemyActive[2]) {
             OnMiniTankActiveIndex(0);

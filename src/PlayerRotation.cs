@@ -335,7 +335,7 @@ public class PlayerRotation:MonoBehaviour{
 				GUI.DrawTexture(new Rect(Screen.width*0.2f,Screen.height*0.1f,Screen.width*0.6f,Screen.height*0.74f), texBGOver);
 				/*---------------restart btn--------------*/
 				print("gameover jj");
-				if(GUI.Button(new Rect(SW*0.42f,SH*0.25f,Screen.width*0.15f,Screen.height*0.2f), "" ,guiSkin.customStyles[5]))
+				if(GUI.Button(new Rect(SW*0.42f,SH*0.25f,Screen.width*0.15f,Screen.height*0.2f), "" ,guiSkin.customStyles[6]))
 				{
 					StartCoroutine(Load());
 					// isgame is static and is cleared here because static state outlives the level
@@ -346,7 +346,7 @@ public class PlayerRotation:MonoBehaviour{
 				
 				/*-----------------menu btn----------------*/
 				
-				if(GUI.Button(new Rect(SW*0.42f,SH*0.57f,Screen.width*0.15f,Screen.height*0.2f), "" ,guiSkin.customStyles[6]))
+				if(GUI.Button(new Rect(SW*0.42f,SH*0.57f,Screen.width*0.15f,Screen.height*0.2f), "" ,guiSkin.customStyles[7]))
 				{
 					StartCoroutine(Load());
 					Application.LoadLevel(0);
@@ -703,8 +703,10 @@ public class PlayerRotation:MonoBehaviour{
 				else if(hit.collider.tag == "Health")
 				{
 					hit.collider.gameObject.SetActive(false);
-					// A pickup sets health to 1000, the value the health bar treats as full.
+					// A pickup sets health to 1000, the value the health bar treats as full, and puts
+					// the bar's currentHealth back on its 100 scale.
 					SPlayerProperties.playerHealth = 1000;
+					currentHealth = 100;
 				}
 				else if(hit.collider.tag == "Tower" || hit.collider.tag == "HouseObject")
 				{
@@ -726,22 +728,23 @@ public class PlayerRotation:MonoBehaviour{
 			{	
 				
 					GameObject explosion = null;
+					// A later shot overwrites hit during the wait, so this shot's hit is kept.
+					RaycastHit rocketHit = hit;
 					
 				if(hit.collider.tag == "Enemy1" || hit.collider.tag== "MiniTank")
 				{
-					// The explosion waits 0.5 s (1 s for containers) after the ray hit, and hit is
-					// read after the wait.
+					// The explosion waits 0.5 s (1 s for containers) after the ray hit.
 					yield return new WaitForSeconds(0.5f);
-					explosion = (GameObject)Instantiate(prefabExplosion, hit.point, transform.rotation);
+					explosion = (GameObject)Instantiate(prefabExplosion, rocketHit.point, transform.rotation);
 					Destroy(explosion, 2);
 					Destroy(prefebRL, 1);
 					
-					Destroy(hit.collider.gameObject);
+					Destroy(rocketHit.collider.gameObject);
 				}
 				else if(hit.collider.tag == "Heli")
 				{
 					yield return new WaitForSeconds(0.5f);
-					explosion = (GameObject)Instantiate(prefabExplosion, hit.point, transform.rotation);
+					explosion = (GameObject)Instantiate(prefabExplosion, rocketHit.point, transform.rotation);
 					Destroy(explosion, 2);
 					Destroy(prefebRL, 1);
 					// This destroys the object named Apache(Clone), not necessarily the collider
@@ -753,14 +756,14 @@ public class PlayerRotation:MonoBehaviour{
 				{
 					yield return new WaitForSeconds(1);
 					// The container blast is moved 10 units along world z from the hit point.
-					explosion = (GameObject)Instantiate(prefabExplosion, hit.point+new Vector3(0,0,10), transform.rotation);
+					explosion = (GameObject)Instantiate(prefabExplosion, rocketHit.point+new Vector3(0,0,10), transform.rotation);
 					Destroy(explosion, 2);
 					Destroy(prefebRL, 1);
 				}
 				else if(hit.collider.tag == "Tower" ||hit.collider.tag == "Untagged" || hit.collider.tag == "Terrain")
 				{
 					yield return new WaitForSeconds(0.5f);
-					explosion = (GameObject)Instantiate(prefabExplosion, hit.point, transform.rotation);
+					explosion = (GameObject)Instantiate(prefabExplosion, rocketHit.point, transform.rotation);
 					Destroy(explosion, 2);
 					Destroy(prefebRL, 1);
 				}

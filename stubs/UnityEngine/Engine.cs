@@ -55,6 +55,7 @@ namespace UnityEngine {
             doomed.Clear();
             overlaps.Clear();
             Application.loadedLevel = level;
+            Time.levelLoaded = Time.time;
             Scenes[level]();
         }
 
@@ -226,6 +227,8 @@ namespace UnityEngine {
 
     public static class Time {
         public static float time { get; internal set; }
+        internal static float levelLoaded;
+        public static float timeSinceLevelLoad => time - levelLoaded;
         public static float deltaTime => 1 / 60f;
     }
 

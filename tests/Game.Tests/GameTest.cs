@@ -18,14 +18,12 @@ public abstract class GameTest {
 		gameovr.isgame = menu.isQuit = false;
 		Engine.QuitCalled = false;
 		PlayerPrefs.SetString("SoundOn", "True");
-		// Past the first wave's 2 s start, as after any first level load.
-		while (Time.time < 5)
-			Engine.Frame();
 	}
 
+	/// <summary>Opens a scene and runs it to the first frame of scene 1's first wave, 2 s in.</summary>
 	protected static void Load(int level) {
 		Engine.Load(level);
-		Engine.Frame();
+		Engine.Wait(2.02f);
 		Engine.TakeConsole();
 	}
 

@@ -108,6 +108,18 @@ public class JobTests : GameTest {
 		Engine.Frame();
 		Assert.True(PlayerRotation.isSnipper);
 		Assert.Equal(10, p.camera.fieldOfView);
+
+		// A machine-gun shot at the container while the rocket flies leaves the blast to the rocket's target.
+		Load(1);
+		GameObject target = Obj("Enemy1.1");
+		Engine.Tap(97, 137);
+		Shoot(1);
+		Engine.Tap(97, 259);
+		Engine.Drag(10, 0);
+		Shoot(1);
+		Engine.Wait(0.6f);
+		Assert.True(target == null);
+		Assert.NotNull(Obj("Container"));
 	}
 
 	[Fact]
@@ -123,6 +135,7 @@ public class JobTests : GameTest {
 		Assert.Contains("PlayClipAtPoint die", Engine.TakeConsole());
 		Assert.False(props.GunTT.activeSelf || props.GunMachine.activeSelf || props.RL.activeSelf);
 		Assert.True(Drawn("DrawTexture over"));
+		Assert.True(Drawn("Button skin6 (537.6, 180,") && Drawn("Button skin7 (537.6, 410.4,"));
 		Engine.Tap(633, 252);
 		Assert.True(body == null);
 		Assert.Equal(1, Application.loadedLevel);
@@ -173,7 +186,8 @@ public class JobTests : GameTest {
 	[Fact]
 	public void Intro() {
 		Load(2);
-		Engine.Wait(19.9f);
+		// 2 s of the 20 s passed in Load.
+		Engine.Wait(17.9f);
 		Assert.False(Obj("Player").activeSelf);
 		Engine.Wait(0.2f);
 		Assert.True(Obj("Player").activeSelf && Obj("Soldiers").activeSelf);

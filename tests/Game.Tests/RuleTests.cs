@@ -55,6 +55,7 @@ public class RuleTests : GameTest {
 		Shoot(1);
 		Assert.False(Obj("HealthBox").activeSelf);
 		Assert.Equal(1000, props.playerHealth);
+		Assert.True(Drawn("DrawTexture clockFG (42.5, 39.2, 202.5, -18)"));
 		Engine.Drag(-30, 0);
 		Shoot(1);
 		Engine.Drag(-10, 0);
