@@ -53,10 +53,9 @@ public class CharacterEnemyAI : MonoBehaviour {
 
     public virtual void OnGUI() {
     
-        bool isPlayGamePause = true;
         // Shown only while islevel is set and the static isCheckPointsClear is false. Skin styles
         // 6–8 must exist.
-        if (islevel == isPlayGamePause && !isCheckPointsClear) {
+        if (islevel && !isCheckPointsClear) {
             GUI.DrawTexture(new Rect(Screen.width*0.2f, Screen.height*0.1f, Screen.width*0.6f, Screen.height*0.74f), clear);
             if (GUI.Button(new Rect(SW*0.42f, SH*0.2f, Screen.width*0.15f, Screen.height*0.2f), string.Empty, skins.customStyles[6])) {
                 Application.LoadLevel(Application.loadedLevel);
@@ -80,8 +79,8 @@ public class CharacterEnemyAI : MonoBehaviour {
         // Find returns a single match, so this removes only one leftover spark clone.
         if (GameObject.Find("Sparks(Clone)"))
             Object.Destroy(GameObject.Find("Sparks(Clone)"));
-        for (int num = 0; num < NUMBER_OF_CHECKPOINTS; num++)
-            isEnemyActive[num] = false;
+        for (int i = 0; i < NUMBER_OF_CHECKPOINTS; i++)
+            isEnemyActive[i] = false;
     }
 
     public virtual void Update() {
@@ -112,15 +111,15 @@ public class CharacterEnemyAI : MonoBehaviour {
         // Every enemy needs children named Sparks, Flame and EnemyAudio, or Find returns null and
         // this throws.
         if (PlayerRotation.isPause) {
-            for (int num2 = 0; num2 < NUMBER_OF_CHARACTER_ENEMY; num2++)
-                if (enemyWaypoints[num2] != null) {
-                    enemyWaypoints[num2].animation.Play("Default");
-                    Transform transform = enemyWaypoints[num2].transform.Find("Sparks");
-                    Transform transform2 = enemyWaypoints[num2].transform.Find("Flame");
-                    transform.gameObject.SetActive(false);
-                    transform2.gameObject.SetActive(false);
-                    Transform transform3 = enemyWaypoints[num2].transform.Find("EnemyAudio");
-                    transform3.gameObject.SetActive(false);
+            for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
+                if (enemyWaypoints[i] != null) {
+                    enemyWaypoints[i].animation.Play("Default");
+                    Transform sparks = enemyWaypoints[i].transform.Find("Sparks");
+                    Transform flame = enemyWaypoints[i].transform.Find("Flame");
+                    sparks.gameObject.SetActive(false);
+                    flame.gameObject.SetActive(false);
+                    Transform enemyAudio = enemyWaypoints[i].transform.Find("EnemyAudio");
+                    enemyAudio.gameObject.SetActive(false);
                 }
         }
     }
@@ -128,17 +127,17 @@ public class CharacterEnemyAI : MonoBehaviour {
     public virtual void EnemyActive() {
         if (!PlayerRotation.isPause) {
             // Checked before the loop, so the call that cancels still activates up to slot 7.
-            if (nextEnemyActive >= 8)
+            if (nextEnemyActive >= NUMBER_OF_CHARACTER_ENEMY)
                 CancelInvoke("EnemyActive");
-            for (int num = 0; num < nextEnemyActive; num++) {
-                if (enemyWaypoints[num] == null) {
+            for (int i = 0; i < nextEnemyActive; i++) {
+                if (enemyWaypoints[i] == null) {
                     continue;
                 }
-                if (enemyWaypoints[num].gameObject.activeSelf) {
+                if (enemyWaypoints[i].gameObject.activeSelf) {
                     continue;
                 }
-                enemyWaypoints[num].SetActive(true);
-                enemyWaypoints[num].animation.Play("Fire");
+                enemyWaypoints[i].SetActive(true);
+                enemyWaypoints[i].animation.Play("Fire");
             }
             nextEnemyActive++;
         }
@@ -147,18 +146,18 @@ public class CharacterEnemyAI : MonoBehaviour {
     public virtual void OnFireEnemy() {
         if (!PlayerRotation.isPause) {
             Vector3 dir = default(Vector3);
-            for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++) {
-                if (enemyWaypoints[num] == null) {
+            for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++) {
+                if (enemyWaypoints[i] == null) {
                     continue;
                 }
-                if (!enemyWaypoints[num].activeSelf) {
+                if (!enemyWaypoints[i].activeSelf) {
                     continue;
                 }
-                dir = Camera.main.transform.position - enemyWaypoints[num].transform.position;
+                dir = Camera.main.transform.position - enemyWaypoints[i].transform.position;
                 // The origin is lifted one unit but the direction is not recomputed, so the ray
                 // runs parallel to the enemy-to-camera line.
-                if (Physics.Raycast(enemyWaypoints[num].transform.position + new Vector3(0, 1, 0), dir, out hit)) {
-                    Debug.DrawLine(enemyWaypoints[num].transform.position, hit.point, Color.red);
+                if (Physics.Raycast(enemyWaypoints[i].transform.position + new Vector3(0, 1, 0), dir, out hit)) {
+                    Debug.DrawLine(enemyWaypoints[i].transform.position, hit.point, Color.red);
                     if (hit.collider.tag == "Player") {
                         // Applied per frame for each enemy in sight. One enemy at 60 fps removes 3
                         // health a second.
@@ -174,31 +173,31 @@ public class CharacterEnemyAI : MonoBehaviour {
     }
 
     public virtual void StartEffects() {
-        int num = Random.Range(0, 8);
+        int chosen = Random.Range(0, NUMBER_OF_CHARACTER_ENEMY);
         CancelInvoke("spark");
         if (!PlayerRotation.isPause) {
-            for (int num2 = 0; num2 < NUMBER_OF_CHARACTER_ENEMY; num2++)
-                if (enemyWaypoints[num2] != null && num == num2) {
-                    if (num2 % 2 == 0) {
-                        Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
-                        transform.gameObject.SetActive(true);
+            for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
+                if (enemyWaypoints[i] != null && chosen == i) {
+                    if (i % 2 == 0) {
+                        Transform enemyAudio = enemyWaypoints[chosen].transform.Find("EnemyAudio");
+                        enemyAudio.gameObject.SetActive(true);
                     }
-                    int num3 = Random.Range(0, 2);
-                    if (!enemyWaypoints[num2].animation.IsPlaying("Running")) 
-                        if (num3 == 1) {
+                    int randomAnim = Random.Range(0, 2);
+                    if (!enemyWaypoints[i].animation.IsPlaying("Running")) 
+                        if (randomAnim == 1) {
                             animationName = "Default";
-                            enemyWaypoints[num2].animation.Play(animationName);
-                            Transform transform2 = enemyWaypoints[num].transform.Find("Sparks");
-                            Transform transform3 = enemyWaypoints[num].transform.Find("Flame");
-                            transform2.gameObject.SetActive(false);
-                            transform3.gameObject.SetActive(false);
+                            enemyWaypoints[i].animation.Play(animationName);
+                            Transform sparks = enemyWaypoints[chosen].transform.Find("Sparks");
+                            Transform flame = enemyWaypoints[chosen].transform.Find("Flame");
+                            sparks.gameObject.SetActive(false);
+                            flame.gameObject.SetActive(false);
                         } else {
                             animationName = "Fire";
-                            Transform transform4 = enemyWaypoints[num].transform.Find("Sparks");
-                            Transform transform5 = enemyWaypoints[num].transform.Find("Flame");
-                            transform4.gameObject.SetActive(true);
-                            transform5.gameObject.SetActive(true);
-                            enemyWaypoints[num2].animation.Play(animationName);
+                            Transform sparks = enemyWaypoints[chosen].transform.Find("Sparks");
+                            Transform flame = enemyWaypoints[chosen].transform.Find("Flame");
+                            sparks.gameObject.SetActive(true);
+                            flame.gameObject.SetActive(true);
+                            enemyWaypoints[i].animation.Play(animationName);
                         }
                 }
             // StartEffects repeats every 0.3 s and cancels spark first. Spark therefore fires
@@ -208,38 +207,38 @@ public class CharacterEnemyAI : MonoBehaviour {
     }
 
     public virtual void spark() {
-        int num = Random.Range(0, 8);
+        int chosen = Random.Range(0, NUMBER_OF_CHARACTER_ENEMY);
         if (!PlayerRotation.isPause) {
             // The body acts on the randomly chosen enemy each pass, so it spawns one spark per
             // active slot. Five active enemies give five sparks from one Flame.
-            for (int num2 = 0; num2 < NUMBER_OF_CHARACTER_ENEMY; num2++) {
-                if (enemyWaypoints[num2] == null) {
+            for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++) {
+                if (enemyWaypoints[i] == null) {
                     continue;
                 }
-                if (!enemyWaypoints[num2].activeSelf) {
+                if (!enemyWaypoints[i].activeSelf) {
                     continue;
                 }
-                if (enemyWaypoints[num] == null) {
+                if (enemyWaypoints[chosen] == null) {
                     continue;
                 }
-                if (!enemyWaypoints[num].activeSelf) {
+                if (!enemyWaypoints[chosen].activeSelf) {
                     continue;
                 }
                 // A chosen enemy playing either dying animation gets no spark.
-                if (enemyWaypoints[num].animation.IsPlaying("Dayingonbelt")) {
+                if (enemyWaypoints[chosen].animation.IsPlaying("Dayingonbelt")) {
                     continue;
                 }
-                if (enemyWaypoints[num].animation.IsPlaying("Daying_on_back")) {
+                if (enemyWaypoints[chosen].animation.IsPlaying("Daying_on_back")) {
                     continue;
                 }
-                enemyWaypoints[num].animation.Play("Fire");
-                Transform transform = enemyWaypoints[num].transform.Find("Sparks");
-                Transform transform2 = enemyWaypoints[num].gameObject.transform.Find("Flame");
-                Vector3 velocity = (transform.gameObject.transform.position - SPlayerRotation.enemyFirePos.gameObject.transform.position).normalized;
-                GameObject sparkObject = (GameObject)Object.Instantiate(SparkPrefab, transform2.gameObject.transform.position, transform2.gameObject.transform.rotation);
-                Transform transform3 = enemyWaypoints[num].transform.Find("EnemyAudio");
-                transform3.gameObject.SetActive(true);
-                transform2.gameObject.SetActive(true);
+                enemyWaypoints[chosen].animation.Play("Fire");
+                Transform sparks = enemyWaypoints[chosen].transform.Find("Sparks");
+                Transform flame = enemyWaypoints[chosen].gameObject.transform.Find("Flame");
+                Vector3 velocity = (sparks.gameObject.transform.position - SPlayerRotation.enemyFirePos.gameObject.transform.position).normalized;
+                GameObject sparkObject = (GameObject)Object.Instantiate(SparkPrefab, flame.gameObject.transform.position, flame.gameObject.transform.rotation);
+                Transform enemyAudio = enemyWaypoints[chosen].transform.Find("EnemyAudio");
+                enemyAudio.gameObject.SetActive(true);
+                flame.gameObject.SetActive(true);
                 // Aimed toward enemyFirePos at speed 60 and destroyed after 0.7 s, about 42 units
                 // of travel. The prefab needs a Rigidbody.
                 sparkObject.rigidbody.velocity = -velocity * 60;
@@ -250,14 +249,14 @@ public class CharacterEnemyAI : MonoBehaviour {
 
     public virtual void StopEffects() {
         if (!PlayerRotation.isPause) {
-            for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
-                if (enemyWaypoints[num] != null) {
-                    Transform transform = enemyWaypoints[num].transform.Find("Sparks");
-                    Transform transform2 = enemyWaypoints[num].transform.Find("Flame");
-                    transform2.gameObject.SetActive(false);
-                    transform.gameObject.SetActive(false);
-                    Transform transform3 = enemyWaypoints[num].transform.Find("EnemyAudio");
-                    transform3.gameObject.SetActive(false);
+            for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
+                if (enemyWaypoints[i] != null) {
+                    Transform sparks = enemyWaypoints[i].transform.Find("Sparks");
+                    Transform flame = enemyWaypoints[i].transform.Find("Flame");
+                    flame.gameObject.SetActive(false);
+                    sparks.gameObject.SetActive(false);
+                    Transform enemyAudio = enemyWaypoints[i].transform.Find("EnemyAudio");
+                    enemyAudio.gameObject.SetActive(false);
                     CancelInvoke("spark");
                 }
         }
@@ -268,8 +267,8 @@ public class CharacterEnemyAI : MonoBehaviour {
     /// deactivated, and no object named MiniTank remains.
     /// </summary>
     public virtual void AllEnemyDestroy() {
-        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
-            if (enemyWaypoints[num] != null)
+        for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
+            if (enemyWaypoints[i] != null)
                 return;
         if (GameObject.Find("MiniTank") == null) {
             isCheckPointsClear = true;
@@ -278,14 +277,14 @@ public class CharacterEnemyAI : MonoBehaviour {
     }
 
     public virtual void OnFirstPointsEnemyActive() {
-        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
-            enemyWaypoints[num] = firstWaypointEnemyArray[num];
+        for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
+            enemyWaypoints[i] = firstWaypointEnemyArray[i];
         // Audio starts off. StartEffects and spark switch it on later.
-        for (int num = 0; num < 3; num++) {
-            enemyWaypoints[num].SetActive(true);
-            Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
-            transform.gameObject.SetActive(false);
-            enemyWaypoints[num].animation.Play("Fire");
+        for (int i = 0; i < 3; i++) {
+            enemyWaypoints[i].SetActive(true);
+            Transform enemyAudio = enemyWaypoints[i].transform.Find("EnemyAudio");
+            enemyAudio.gameObject.SetActive(false);
+            enemyWaypoints[i].animation.Play("Fire");
         }
         isEnemyActive[0] = true;
         // EnemyActive starts at 7 s and repeats every 6 s. Effects start at 1 s and repeat every
@@ -298,13 +297,13 @@ public class CharacterEnemyAI : MonoBehaviour {
     }
 
     public virtual void OnSecondPointsEnemyActive() {
-        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
-            enemyWaypoints[num] = secondWaypointEnemyArray[num];
-        for (int num = 0; num < 3; num++) {
-            enemyWaypoints[num].SetActive(true);
-            Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
-            transform.gameObject.SetActive(false);
-            enemyWaypoints[num].animation.Play("Fire");
+        for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
+            enemyWaypoints[i] = secondWaypointEnemyArray[i];
+        for (int i = 0; i < 3; i++) {
+            enemyWaypoints[i].SetActive(true);
+            Transform enemyAudio = enemyWaypoints[i].transform.Find("EnemyAudio");
+            enemyAudio.gameObject.SetActive(false);
+            enemyWaypoints[i].animation.Play("Fire");
         }
         isEnemyActive[1] = true;
         waypoint.isNextPointActive = false;
@@ -315,13 +314,13 @@ public class CharacterEnemyAI : MonoBehaviour {
     }
 
     public virtual void OnThirdPointsEnemyActive() {
-        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
-            enemyWaypoints[num] = thirdWaypointEnemyArray[num];
-        for (int num = 0; num < 3; num++) {
-            enemyWaypoints[num].SetActive(true);
-            Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
-            transform.gameObject.SetActive(false);
-            enemyWaypoints[num].animation.Play("Fire");
+        for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
+            enemyWaypoints[i] = thirdWaypointEnemyArray[i];
+        for (int i = 0; i < 3; i++) {
+            enemyWaypoints[i].SetActive(true);
+            Transform enemyAudio = enemyWaypoints[i].transform.Find("EnemyAudio");
+            enemyAudio.gameObject.SetActive(false);
+            enemyWaypoints[i].animation.Play("Fire");
         }
         isEnemyActive[2] = true;
         waypoint.isNextPointActive = false;
@@ -332,13 +331,13 @@ public class CharacterEnemyAI : MonoBehaviour {
     }
 
     public virtual void OnForthPointsEnemyActive() {
-        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
-            enemyWaypoints[num] = forthWaypointEnemyArray[num];
-        for (int num = 0; num < 3; num++) {
-            enemyWaypoints[num].SetActive(true);
-            Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
-            transform.gameObject.SetActive(false);
-            enemyWaypoints[num].animation.Play("Fire");
+        for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
+            enemyWaypoints[i] = forthWaypointEnemyArray[i];
+        for (int i = 0; i < 3; i++) {
+            enemyWaypoints[i].SetActive(true);
+            Transform enemyAudio = enemyWaypoints[i].transform.Find("EnemyAudio");
+            enemyAudio.gameObject.SetActive(false);
+            enemyWaypoints[i].animation.Play("Fire");
         }
         isEnemyActive[3] = true;
         waypoint.isNextPointActive = false;
@@ -349,13 +348,13 @@ public class CharacterEnemyAI : MonoBehaviour {
     }
 
     public virtual void OnFifthPointsEnemyActive() {
-        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
-            enemyWaypoints[num] = fifthWaypointEnemyArray[num];
-        for (int num = 0; num < 3; num++) {
-            enemyWaypoints[num].SetActive(true);
-            Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
-            transform.gameObject.SetActive(false);
-            enemyWaypoints[num].animation.Play("Fire");
+        for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
+            enemyWaypoints[i] = fifthWaypointEnemyArray[i];
+        for (int i = 0; i < 3; i++) {
+            enemyWaypoints[i].SetActive(true);
+            Transform enemyAudio = enemyWaypoints[i].transform.Find("EnemyAudio");
+            enemyAudio.gameObject.SetActive(false);
+            enemyWaypoints[i].animation.Play("Fire");
         }
         isEnemyActive[4] = true;
         waypoint.isNextPointActive = false;
@@ -366,13 +365,13 @@ public class CharacterEnemyAI : MonoBehaviour {
     }
 
     public virtual void OnSixthPointsEnemyActive() {
-        for (int num = 0; num < NUMBER_OF_CHARACTER_ENEMY; num++)
-            enemyWaypoints[num] = sixthWaypointEnemyArray[num];
-        for (int num = 0; num < 3; num++) {
-            enemyWaypoints[num].SetActive(true);
-            Transform transform = enemyWaypoints[num].transform.Find("EnemyAudio");
-            transform.gameObject.SetActive(false);
-            enemyWaypoints[num].animation.Play("Fire");
+        for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
+            enemyWaypoints[i] = sixthWaypointEnemyArray[i];
+        for (int i = 0; i < 3; i++) {
+            enemyWaypoints[i].SetActive(true);
+            Transform enemyAudio = enemyWaypoints[i].transform.Find("EnemyAudio");
+            enemyAudio.gameObject.SetActive(false);
+            enemyWaypoints[i].animation.Play("Fire");
         }
         isEnemyActive[5] = true;
         waypoint.isNextPointActive = false;
@@ -387,9 +386,9 @@ public class CharacterEnemyAI : MonoBehaviour {
     /// call within 3 s overwrites tankActiveIndex, and both invokes then activate the later tank.
     /// </summary>
     public virtual void OnMiniTankActiveIndex(int miniTankActiveIndex) {
-        for (int num = 0; num < miniTankArray.Length; num++)
-            if (miniTankActiveIndex == num) {
-                tankActiveIndex = num;
+        for (int i = 0; i < miniTankArray.Length; i++)
+            if (miniTankActiveIndex == i) {
+                tankActiveIndex = i;
                 Invoke("OnMiniTankActive", 3);
                 break;
             }
