@@ -193,7 +193,7 @@ public class PlayerRotation:MonoBehaviour{
 	
 	/*Function used to get hit Animation*/
 	
-	public void heli11Hit()
+	public void heliHit()
 			{
 				// Only the call that brings the count to exactly zero deactivates the object from
 				// the last raycast, so hit must already hold a collider.
@@ -285,11 +285,9 @@ public class PlayerRotation:MonoBehaviour{
 	public void Update()
 	{
 		
-		bool isPlay = true;
-		Transform main = GameObject.Find("Main Camera").transform;
 		// This runs before the pause check, so the die sound plays even while paused. The flag is
 		// cleared so the sound plays once.
-		if(CharacterEnemyAI.isdie == isPlay)
+		if(CharacterEnemyAI.isdie)
 				{
 					AudioSource.PlayClipAtPoint(diesound,transform.position);
 					CharacterEnemyAI.isdie = false;
@@ -301,9 +299,8 @@ public class PlayerRotation:MonoBehaviour{
 		
 		if(!SPlayerProperties.GunMachine.animation.isPlaying && SelWeapon== WEAPON_GUN)
 		{
-			float tmpRot =  cameraVec.y;
 			Vector3 position = character.transform.position;
-			position.y = tmpRot; 
+			position.y = cameraVec.y;
 			character.transform.position = position; 
 		}
 		
@@ -320,8 +317,6 @@ public class PlayerRotation:MonoBehaviour{
 
 	public void OnGUI()
 	{
-		bool isTrue = true;
-		
 		GUI.skin=guiSkin;
 		/*----------target Pointer ------------*/
 		if(SPlayerProperties.playerHealth > 0)
@@ -330,7 +325,7 @@ public class PlayerRotation:MonoBehaviour{
 				GUI.DrawTexture(new Rect(SW /2 - targetPointer.width/3.7f,SH/2 -targetPointer.height/3.4f,targetPointer.width/2,targetPointer.height/2),  targetPointer);
 		}
 		
-		if(SPlayerProperties.playerHealth <= 0 || gameovr.isgame == isTrue)
+		if(SPlayerProperties.playerHealth <= 0 || gameovr.isgame)
 		{
 				GUI.DrawTexture(new Rect(Screen.width*0.2f,Screen.height*0.1f,Screen.width*0.6f,Screen.height*0.74f), texBGOver);
 				/*---------------restart btn--------------*/
@@ -410,8 +405,8 @@ public class PlayerRotation:MonoBehaviour{
 							// animation has stopped, so the clip length sets the fire rate.
 							if(!(Time.time <= timeReload) && countReload>=0 && playerGunBurst >0 && !SPlayerProperties.GunMachine.animation.isPlaying)
 							{
-								GameObject tmp = (GameObject)Instantiate(gunFireFlame, gunFireFlamePos.transform.position, gunFireFlamePos.transform.rotation);
-								Destroy(tmp,0.1f);
+								GameObject fireFlame = (GameObject)Instantiate(gunFireFlame, gunFireFlamePos.transform.position, gunFireFlamePos.transform.rotation);
+								Destroy(fireFlame,0.1f);
 								StartCoroutine(CameraJerk());
 							}
 							if(playerGunBurst <= 0 && !(Time.time <= DFireTime))
@@ -559,9 +554,8 @@ public class PlayerRotation:MonoBehaviour{
 							{
 								playerGunBurst --;	
 								StartCoroutine(checkHit());
-								float tmpRot =  transform.position.y+0.05f;
 								Vector3 position = character.transform.position;
-								position.y = tmpRot; 
+								position.y = transform.position.y+0.05f;
 								character.transform.position = position; 
 							}
 						// Reloads automatically when the magazine is empty and reserve remains.
@@ -580,10 +574,9 @@ public class PlayerRotation:MonoBehaviour{
 							SPlayerProperties.GunTT.animation.Play("TTFire");
 							AudioSource.PlayClipAtPoint(TTFireSound,transform.position);
 							StartCoroutine(checkHit());
-							float tmpRot1 =  transform.position.y+0.5f;
-							Vector3 position1 = character.transform.position;
-							position1.y = tmpRot1; 
-							character.transform.position = position1; 
+							Vector3 position = character.transform.position;
+							position.y = transform.position.y+0.5f;
+							character.transform.position = position;
 							DplayerGunBurst--;
 						}
 						if(DplayerGunBurst <= 0)
@@ -603,10 +596,9 @@ public class PlayerRotation:MonoBehaviour{
 						{
 							StartCoroutine(checkHit());
 							AudioSource.PlayClipAtPoint(RLFireSound,transform.position);
-							float tmpRot2 =  transform.position.y+0.05f;
-							Vector3 position2 = character.transform.position;
-							position2.y = tmpRot2; 
-							character.transform.position = position2; 
+							Vector3 position = character.transform.position;
+							position.y = transform.position.y+0.05f;
+							character.transform.position = position;
 							rlGunBurst--;
 						}
 						if(rlGunBurst <= 0)
@@ -715,7 +707,7 @@ public class PlayerRotation:MonoBehaviour{
 				}
 				else if(hit.collider.tag == "Heli")
 				{
-					heli11Hit();
+					heliHit();
 				}
 				else if(hit.collider.tag == "Terrain" || hit.collider.tag == "Untagged")
 				{
