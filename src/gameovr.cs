@@ -25,7 +25,7 @@ public class gameovr : MonoBehaviour
 	
 	void OnTriggerEnter(Collider other)
 	{
-		if((other as Collider).gameObject.tag == "cube")
+		if(other.gameObject.tag == "cube")
 		{
 			print("entered");
 			// Static, so other scripts can read it without a reference; nothing here sets it back
