@@ -4,7 +4,7 @@ using System.Collections;
 [System.Serializable]
 public class waypoint : MonoBehaviour
 {
-	private int i=1;
+	private int wayPointNumber=1;
 	public PlayerRotation SPlayerRotation;
 		
 	// waypoints
@@ -30,9 +30,9 @@ public class waypoint : MonoBehaviour
 	{
 		if(isRotate)
 		{
-			// i starts at 1, so wayPointRotation[i-1] is the current target, and the array must
-			// hold at least i entries.
-			Vector3 decDirection = wayPointRotation[i-1];  
+			// wayPointNumber starts at 1, so wayPointRotation[wayPointNumber-1] is the current
+			// target, and the array must hold at least wayPointNumber entries.
+			Vector3 decDirection = wayPointRotation[wayPointNumber-1];  
 			decDirection -= transform.position;
 			Quaternion rotation = Quaternion.LookRotation(decDirection,Vector3.up);
 			// Slerp by deltaTime*2 closes a share of the remaining angle each frame, so the turn
@@ -55,7 +55,7 @@ public class waypoint : MonoBehaviour
 			CharacterEnemyAI.isCheckPointsClear = false;
 			isNextPointActive = true;
 					
-				if(Camera.main.transform.eulerAngles != wayPointRotation[i-1])
+				if(Camera.main.transform.eulerAngles != wayPointRotation[wayPointNumber-1])
 				{
 					(GameObject.Find("Main Camera").GetComponent(typeof(MouseLock))as MouseLock).enabled = false;
 					isRotate = true;
@@ -74,12 +74,12 @@ public class waypoint : MonoBehaviour
 	public IEnumerator wait()
 	{
 		yield return new WaitForSeconds(4.0f);
-		// Clip names follow the index: the first clear plays "Waypoint1", then i moves to the next
-		// point.
-		animation.Play("Waypoint"+i);
+		// Clip names follow the number: the first clear plays "Waypoint1", then wayPointNumber
+		// moves to the next point.
+		animation.Play("Waypoint"+wayPointNumber);
 		(GameObject.Find("Main Camera").GetComponent(typeof(MouseLock))as MouseLock).enabled = true;
 		isRotate = false;
-		i++;
+		wayPointNumber++;
 	}
 	
 	public IEnumerator clearWait()
